@@ -62,7 +62,7 @@ public class SoundManager : MonoBehaviour {
 		for (int i = 0; i < clips.Count; i++) {
 			// An existing source is reused only if the clip was loaded before and a source still
 			// holds it. Otherwise a pooled or new source is used.
-			if (clip == clips [i].name) {
+			if (clips [i] != null && clip == clips [i].name) {
 				currSource = GetSource (clip);
 			} 
 		} 
@@ -103,7 +103,7 @@ public class SoundManager : MonoBehaviour {
 
 		//Look min currSource to determine whether to play a sound that is already playing or to play it from a new source
 		for (int i = 0; i < clips.Count; i++) {
-			if (clip == clips [i].name) {
+			if (clips [i] != null && clip == clips [i].name) {
 				currSource = GetSource (clip);
 			} 
 		} 

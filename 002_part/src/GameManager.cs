@@ -84,8 +84,9 @@ public class GameManager : MonoBehaviour
 	
 	public void DeleteScene(string name)
 	{
-		// Deletes every registered object whose name matches, not just the first.
-		for(int i = 0; i < scenes.Count; i++)
+		// Deletes every registered object whose name matches, not just the first; walks backwards
+		// so RemoveAt does not skip the entry after a deleted one.
+		for(int i = scenes.Count - 1; i >= 0; i--)
 		{
 			if(scenes[i] != null && name == scenes[i].name)
 			{

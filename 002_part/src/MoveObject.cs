@@ -66,11 +66,8 @@ public class MoveObject : MonoBehaviour
             return;   
         }
            
-        // Applies the size before clamping, so one frame can go slightly outside 2.5 to 15 before
-        // the value is clamped.
+        // Clamps before applying, so the size stays within 2.5 to 15.
         scale += RS_Y * 0.1f;
-        Vector3 size = new Vector3(scale, scale, scale);
-        this.gameObject.transform.localScale = size;
             
         if(scale >= 15)
         {
@@ -80,6 +77,9 @@ public class MoveObject : MonoBehaviour
         {
             scale = 2.5f;
         }
+        
+        Vector3 size = new Vector3(scale, scale, scale);
+        this.gameObject.transform.localScale = size;
     }
 	
 	void OnTriggerStay(Collider hit) 
