@@ -49,14 +49,13 @@ public class MoveObject : MonoBehaviour
         //X
         if(LS_X < .2f && LS_X > -.2f)
         {
-            this.rigidbody.velocity = Vector3.zero;
+            this.rigidbody.velocity = new Vector3(0, this.rigidbody.velocity.y, 0);
             return;
         }
            
-        // Full deflection gives speed 20; y velocity is also forced to 0, overriding gravity while
-        // moving.
+        // Full deflection gives speed 20; y velocity is kept, so gravity, fans and springs still act.
         xPos = LS_X * 20;
-        this.rigidbody.velocity = new Vector3(xPos, 0, 0);
+        this.rigidbody.velocity = new Vector3(xPos, this.rigidbody.velocity.y, 0);
     }
    
     void CheckScale()

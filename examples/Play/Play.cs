@@ -174,7 +174,10 @@ public static class Play
 		controller.resetPosition = Child(level, "Reset").transform;
 		GameObject player = Child(level, "Player");
 		player.transform.localScale = Vector3.one * 5;
-		player.AddComponent<Rigidbody>();
+		player.AddComponent<Rigidbody>().mass = 100;
+		GameObject ground = Child(level, "Ground", 0, -52.5f);
+		ground.transform.localScale = new Vector3(1000, 100, 5);
+		ground.AddComponent<Collider>();
 		player.AddComponent<MoveObject>();
 		GameObject cam = Child(level, "Camera", 0, 5);
 		cam.AddComponent<Camera>();

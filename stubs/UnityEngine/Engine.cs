@@ -130,30 +130,39 @@ namespace UnityEngine
 			Input.keys.Clear();
 		}
 
-		// Plain physics: no gravity and no collision response, only velocity, forces and triggers.
+		// Plain physics: gravity, velocity, forces and triggers; a body that meets a solid box is set on
+		// its top, the only collision response.
 		static void Step()
 		{
 			float dt = Time.smoothDeltaTime;
 			foreach(Rigidbody body in Live<Rigidbody>())
 			{
-				body.velocity += body.force * (dt / body.mass);
+				body.velocity += (new Vector3(0, -9.81f, 0) + body.force * (1 / body.mass)) * dt;
 				body.force = Vector3.zero;
 				body.transform.localPosition += body.velocity * dt;
-				foreach(Collider trigger in Live<Collider>())
+				foreach(Collider collider in Live<Collider>())
 				{
-					if(!trigger.isTrigger || trigger.gameObject == body.gameObject)
+					if(collider.gameObject == body.gameObject)
 					{
 						continue;
 					}
-					if(!Overlap(body.transform, trigger.transform))
+					if(!Overlap(body.transform, collider.transform))
 					{
-						body.touching.Remove(trigger);
+						body.touching.Remove(collider);
 						continue;
 					}
-					string message = body.touching.Add(trigger) ? "OnTriggerEnter" : "OnTriggerStay";
+					if(!collider.isTrigger)
+					{
+						Vector3 top = body.transform.position;
+						top.y = collider.transform.position.y + (collider.transform.localScale.y + body.transform.localScale.y) * 0.5f;
+						body.transform.position = top;
+						body.velocity.y = Math.Max(body.velocity.y, 0);
+						continue;
+					}
+					string message = body.touching.Add(collider) ? "OnTriggerEnter" : "OnTriggerStay";
 					foreach(Component c in body.gameObject.components.ToArray())
 					{
-						Send(c, message, trigger);
+						Send(c, message, collider);
 					}
 				}
 			}
