@@ -49,6 +49,9 @@ public class ScriptTests
 		sound.Play("Oroboros");
 		Assert.True(source.isPlaying);
 		Assert.Equal(0, source.volume);
+		sound.muteAll = false;
+		sound.Play("Oroboros");
+		Assert.Equal(1, source.volume);
 		sound.Stop("Oroboros");
 		Assert.False(source.isPlaying);
 		sound.Create("Blip", true);

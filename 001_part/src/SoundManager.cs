@@ -81,11 +81,12 @@ public class SoundManager : MonoBehaviour {
 		currSource.loop = loop;
 		currSource.clip = GetClip (clip);
 		
-		// Muting only forces zero. When not muted, the source keeps the volume it last had, which
-		// may be zero or a faded level.
+		// Muting forces zero; otherwise full volume, so a source muted or faded before plays again.
 		if (muteAll) {
 			currSource.volume = 0f;
-		} 
+		} else {
+			currSource.volume = 1f;
+		}
 		
 		if(currSource.clip != null){
 		 currSource.Play (); // Play that funky music
@@ -336,8 +337,7 @@ public class SoundManager : MonoBehaviour {
 
 	public void ClearAllSources(){ // Self-Explanatory.
 		StopAllSources ();
-		StopCoroutine ("FadeClipIn");
-		StopCoroutine ("FadeClipOut");
+		StopAllCoroutines (); // The fades are this manager's only coroutines.
 		
 		int tempCounter = 0;
 		for (int i = 0; i < source.Count; i++) {

@@ -215,12 +215,6 @@ namespace UnityEngine
 			}
 		}
 
-		// Matches the coroutine's method name, read off its compiler-made type, e.g. <FadeClipIn>d__12.
-		public void StopCoroutine(string methodName)
-		{
-			routines.RemoveAll(r => r.body.GetType().Name.StartsWith("<" + methodName + ">"));
-		}
-
 		public void StopAllCoroutines()
 		{
 			routines.Clear();
