@@ -209,7 +209,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void MenuNavigationClampsOrWrapsAtBothEnds()
+	public void MenuNavigationClampsOrWrapsAtBothEndsAndMovesOnceAPush()
 	{
 		MenuNavigation nav = Make<MenuNavigation>(n =>
 		{
@@ -228,6 +228,11 @@ public class ScriptTests
 		Assert.Equal(0, nav.buttonPosition);
 		Press(KeyCode.UpArrow);
 		Assert.Equal(2, nav.buttonPosition);
+		Input.axes["DPad_Y"] = 1;
+		Frames(30);
+		Input.axes["DPad_Y"] = 0;
+		Frames(10);
+		Assert.Equal(1, nav.buttonPosition);
 	}
 
 	[Fact]

@@ -114,8 +114,7 @@ public class MenuNavigation : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Moves once, then keeps startedButton set until the next 0.1 s check; an axis released before
-	/// that leaves it set with no loop run to clear it.
+	/// Moves once, then keeps startedButton set until the axis is released, checked every 0.1 s.
 	/// </summary>
 	public IEnumerator DelayButtonChange(bool increase)
 	{
@@ -128,8 +127,8 @@ public class MenuNavigation : MonoBehaviour
 			while( LS >= .9f || DP >= .9f)
 			{
 				yield return new WaitForSeconds(.1f);
-				startedButton = false;
 			}
+			startedButton = false;
 		}
 		else
 		{
@@ -138,8 +137,8 @@ public class MenuNavigation : MonoBehaviour
 			while( LS <= -.9f || DP <= -.9f)
 			{
 				yield return new WaitForSeconds(.1f);
-				startedButton = false;
 			}
+			startedButton = false;
 		}
 	}
 	
