@@ -57,9 +57,8 @@ public class TexturePackerToSprite : MonoBehaviour
 		{
 			string tempText = lines[i].Trim();
 					
-			// Contains, not equals, so a name that is a suffix of another can match; the last
-			// match wins.
-			if(tempText.Contains(spriteName + ".png"))
+			// The name must follow the opening quote, so another frame ending in it does not match.
+			if(tempText.Contains("\"" + spriteName + ".png"))
 			{
 				rectInfo = lines[i + 2];
 			}
