@@ -175,10 +175,11 @@ public static class Play
 		GameObject player = Child(level, "Player");
 		player.transform.localScale = Vector3.one * 5;
 		player.AddComponent<Rigidbody>().mass = 100;
+		player.AddComponent<MoveObject>();
+		// The solid floor the player stands on, its top at the player's feet.
 		GameObject ground = Child(level, "Ground", 0, -52.5f);
 		ground.transform.localScale = new Vector3(1000, 100, 5);
 		ground.AddComponent<Collider>();
-		player.AddComponent<MoveObject>();
 		GameObject cam = Child(level, "Camera", 0, 5);
 		cam.AddComponent<Camera>();
 		CameraHandler handler = cam.AddComponent<CameraHandler>();
