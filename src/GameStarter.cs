@@ -4,7 +4,7 @@ using UnityEngine;
 public class GameStarter : MonoBehaviour
 {
 	GameObject menu;
-	public string levelToLoad = "Menu";
+	public string levelToLoad = GameManager.MENU;
 	public bool canLoad = true;
 	
 	void Awake()

@@ -32,7 +32,7 @@ public class MenuScale : MonoBehaviour {
 			isMainMenu = true;
 		}
 		// The end scene loads immediately with no grow animation.
-		if(nextLevel == "End")
+		if(nextLevel == GameManager.END)
 		{
 			GameManager.Instance.LoadAndDelete(nextLevel, currentLevel);
 			
