@@ -58,7 +58,7 @@ public class SoundManager : MonoBehaviour {
 		
 		AudioSource currSource = null;
 		
-		//Look min currSource to determine whether to play a sound that is already playing or to play it from a new source
+		//Look for currSource to determine whether to play a sound that is already playing or to play it from a new source
 		for (int i = 0; i < clips.Count; i++) {
 			// An existing source is reused only if the clip was loaded before and a source still
 			// holds it. Otherwise a pooled or new source is used.
@@ -102,7 +102,7 @@ public class SoundManager : MonoBehaviour {
 		
 		AudioSource currSource = null;
 
-		//Look min currSource to determine whether to play a sound that is already playing or to play it from a new source
+		//Look for currSource to determine whether to play a sound that is already playing or to play it from a new source
 		for (int i = 0; i < clips.Count; i++) {
 			if (clips [i] != null && clip == clips [i].name) {
 				currSource = GetSource (clip);
@@ -140,7 +140,7 @@ public class SoundManager : MonoBehaviour {
 	IEnumerator FadeClipIn(string clip, float speed){ 
 		AudioSource tempSource = null;
 		
-		//look min currSource
+		//look for currSource
 		tempSource = GetSource (clip);
 
 		float volume = 0f;
