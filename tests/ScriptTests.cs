@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 using static World;
 
-// Jobs 7 to 14 and the rules the jobs rest on, through the scripts with frames run by the stand-in.
+// The sound, scene list, atlas and smaller scripts, and the rules the game rests on, through the
+// scripts with frames run by the stand-in.
 public class ScriptTests
 {
 	public ScriptTests()
@@ -33,7 +34,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job7_SoundManagerPlaysPausesMutesCreatesAndClears()
+	public void SoundManagerPlaysPausesMutesCreatesAndClears()
 	{
 		SoundManager sound = SoundManager.Instance;
 		Assert.Contains("Error: Unable to find clip by the name Missing", Output(() => sound.Play("Missing")));
@@ -93,7 +94,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job8_GameManagerDeletesEveryRootOfAScene()
+	public void GameManagerDeletesEveryRootOfAScene()
 	{
 		Engine.scenes["Test"] = () => new GameObject("Test").AddComponent<AddSceneOnLoad>().gameObject;
 		Engine.scenes["Other"] = () => new GameObject("Other").AddComponent<AddSceneOnLoad>().gameObject;
@@ -114,7 +115,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job9_AtlasFrameSetsTheSpritesUVsCornerAndSize()
+	public void AtlasFrameSetsTheSpritesUVsCornerAndSize()
 	{
 		TexturePackerToSprite packer = Make<TexturePackerToSprite>(p =>
 		{
@@ -130,7 +131,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job10_AutoScrollAdvancesWrapsAndResets()
+	public void AutoScrollAdvancesWrapsAndResets()
 	{
 		AutoScroll scroll = Make<AutoScroll>(s => s.list = s.gameObject.AddComponent<UIScrollList>());
 		Frames(10);
@@ -147,7 +148,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job11_BarStepsTowardTheAmountInItsDirection()
+	public void BarStepsTowardTheAmountInItsDirection()
 	{
 		BarValueInterpolator bar = Make<BarValueInterpolator>(b =>
 		{
@@ -172,7 +173,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job12_MenuSpinTurnsBySpinTimesSpeedPerSecond()
+	public void MenuSpinTurnsBySpinTimesSpeedPerSecond()
 	{
 		MenuSpin spin = Make<MenuSpin>(s => s.spin = Vector3.up);
 		Frames(50);
@@ -180,7 +181,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job13_MeGustaSwapsThePicturesPastMinus35()
+	public void MeGustaSwapsThePicturesPastMinus35()
 	{
 		MeGusta hint = Make<MeGusta>(m =>
 		{
@@ -199,7 +200,7 @@ public class ScriptTests
 	}
 
 	[Fact]
-	public void Job14_MakePersistentMarksItsObject()
+	public void MakePersistentMarksItsObject()
 	{
 		GameObject kept = new GameObject("Kept");
 		Make<MakePersistent>(p => p.go = kept);

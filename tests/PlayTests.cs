@@ -2,8 +2,9 @@ using UnityEngine;
 using Xunit;
 using static World;
 
-// Jobs 1 to 6, played through the example's scenes with its commands.
-public class JobTests
+// The menu, credits, levels, End screen and Escape, played through the example's scenes with its
+// commands.
+public class PlayTests
 {
 	static void Start(bool pad)
 	{
@@ -25,7 +26,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job1_StartLoadsTheMenuAndMakesOneGameManager()
+	public void StartLoadsTheMenuAndMakesOneGameManager()
 	{
 		Start(false);
 		Run("wait 1");
@@ -35,7 +36,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job2_MenuPlaysMusicMovesTheHighlightAndPlayLoadsLevel01()
+	public void MenuPlaysMusicMovesTheHighlightAndPlayLoadsLevel01()
 	{
 		Start(false);
 		Run("wait 1");
@@ -58,7 +59,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job3_CreditsWithAPadRecolourHintsOpenAddressesAndGoBack()
+	public void CreditsWithAPadRecolourHintsOpenAddressesAndGoBack()
 	{
 		Start(true);
 		Run("wait 1");
@@ -81,7 +82,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job3_CreditsWithoutAPadHideTheXAndYHints()
+	public void CreditsWithoutAPadHideTheXAndYHints()
 	{
 		Start(false);
 		Run("wait 1", "DownArrow", "Return");
@@ -94,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job4_PlayerMovesResizesIsLiftedAndLevelsLeadToTheEnd()
+	public void PlayerMovesResizesIsLiftedAndLevelsLeadToTheEnd()
 	{
 		Start(false);
 		Run("wait 1", "Return", "wait 30");
@@ -129,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job5_EndScreenRevealsItsPartsThenReturnsToTheMenu()
+	public void EndScreenRevealsItsPartsThenReturnsToTheMenu()
 	{
 		Start(false);
 		Run("wait 1");
@@ -149,7 +150,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job6_EscapeAfterPlayDeletesTheLevelReloadsTheMenuAndClearsSound()
+	public void EscapeAfterPlayDeletesTheLevelReloadsTheMenuAndClearsSound()
 	{
 		Start(false);
 		Run("wait 1");
